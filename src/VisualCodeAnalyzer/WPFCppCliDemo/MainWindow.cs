@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using WPF = System.Windows;
 using System.Windows.Data;
-using System.Windows.Markup;
 using System.Reflection;
 
 using Forms = System.Windows.Forms;
@@ -205,11 +204,11 @@ namespace CppCliWindows
         sw.WriteLine(Module1.boolToString((bool)hCSharp_.IsChecked));
         sw.WriteLine(Module1.boolToString((bool)hUPatt_.IsChecked));
         string upattSetting = null;
-        uint cnt = (uint)hUPattList_.Items.Count;
-        for (uint i = 0; i + 1 < cnt; ++i)
-          upattSetting = upattSetting + hUPattList_.Items[(int)i] + ",";
+        int cnt = hUPattList_.Items.Count;
+        for (int i = 0; i + 1 < cnt; ++i)
+          upattSetting = upattSetting + hUPattList_.Items[i] + ",";
         if (cnt > 0)
-          upattSetting = upattSetting + hUPattList_.Items[(int)cnt - 1];
+          upattSetting = upattSetting + hUPattList_.Items[cnt - 1];
         sw.WriteLine(upattSetting);
         sw.WriteLine(Module1.boolToString((bool)hClear_.IsChecked));
         sw.WriteLine(Module1.boolToString((bool)hMetrics_.IsChecked));
@@ -341,11 +340,11 @@ namespace CppCliWindows
         cmdLine_ = cmdLine_ + " *.cs";
       if ((bool)hUPatt_.IsChecked)
       {
-        for (uint i = 0; i < hUPattList_.Items.Count; ++i)
+        for (int i = 0; i < hUPattList_.Items.Count; ++i)
         {
-          if (hUPattList_.Items[(int)i].ToString() != "FolderSelection")
+          if (hUPattList_.Items[i].ToString() != "FolderSelection")
           {
-            cmdLine_ = cmdLine_ + " " + hUPattList_.Items[(int)i];
+            cmdLine_ = cmdLine_ + " " + hUPattList_.Items[i];
           }
         }
       }
@@ -603,11 +602,11 @@ namespace CppCliWindows
 
       cd = new ColumnDefinition();
       cd.Name = "ColumnLeft";
-      hSetupGrid.ColumnDefinitions.Add((cd));
+      hSetupGrid.ColumnDefinitions.Add(cd);
       cd = new ColumnDefinition();
       cd.Name = "Column2";
       cd.Width = new GridLength(250, GridUnitType.Pixel);
-      hSetupGrid.ColumnDefinitions.Add((cd));
+      hSetupGrid.ColumnDefinitions.Add(cd);
     }
     //----< set up binding for button lay out >----------------------
 
