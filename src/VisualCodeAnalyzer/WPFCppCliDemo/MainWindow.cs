@@ -149,8 +149,7 @@ namespace CppCliWindows
         userSettings_.upatt = Module1.stringToBool(sr.ReadLine());
 
         string upattSetting = sr.ReadLine();
-        char[] separator = { ',' };
-        string[] upattStrs = upattSetting.Split(separator);
+        string[] upattStrs = upattSetting.Split(',');
         for (int i = 0; i < upattStrs.Length; i++)
           hUPattList_.Items.Add(upattStrs[i]);
 
@@ -250,8 +249,7 @@ namespace CppCliWindows
 
     public void createExecutionView()
     {
-      Border hBorder1 = null;
-      hBorder1 = new Border();
+      Border hBorder1 = new Border();
       hBorder1.BorderThickness = new Thickness(1);
       hBorder1.Margin = new Thickness(15);
       hBorder1.BorderBrush = Brushes.LightGray;
@@ -386,7 +384,7 @@ namespace CppCliWindows
         setCmdLineArgs();
         info.Arguments = cmdLine_;
 
-        Process analyzer = Process.Start(info);
+        Process.Start(info);
       }
       catch (Exception ex)
       {
@@ -507,7 +505,7 @@ namespace CppCliWindows
         }
       }
     }
-    //--< called when Window has completead loading >---------------
+    //----< called when Window has completed loading >-------------
 
     public void OnLoaded(object sender, RoutedEventArgs args)
     {
@@ -541,8 +539,7 @@ namespace CppCliWindows
       RowDefinition Rd1 = null;
       // Execute view 
 
-      Border hBorder1 = null;
-      hBorder1 = new Border();
+      Border hBorder1 = new Border();
 
       Rd1 = new RowDefinition();
       Rd1.Height = new GridLength(50);
@@ -612,8 +609,7 @@ namespace CppCliWindows
 
     private void setUpBinding()
     {
-      Binding b = null;
-      b = new Binding("Value");
+      Binding b = new Binding("Value");
       b.Source = this;
       b.Converter = new HeightConverter();
       b.Path = new PropertyPath(ActualHeightProperty);
@@ -672,10 +668,6 @@ namespace CppCliWindows
       Label spc1=null;
       Label spc2=null;
       Label spc3=null;
-
-      spc3 = null;
-      stkPanel = null;
-      hBorder = null;
 
       // upattern file list
 
@@ -778,13 +770,6 @@ namespace CppCliWindows
       Border hBorder = null;
       Label hDisplaysLabel = null;
       Label metricSumLabel = null;
-
-      stkSlocsPanel = null;
-      stkASTPanel = null;
-      stkMetricsPanel = null;
-      metricSumLabel = null;
-      stkPanel = null;
-      hBorder = null;
 
       hDisplaysLabel = new Label();
       hDisplaysLabel.Content = "Detailed Displays";
